@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+using Vector3 = System.Numerics.Vector3;
+
+public class JobTests
+{
+    static GameObject[] Keys => GameObject.FindGameObjectsWithTag("Key");
+
+    static T Load<T>(int frames, int scene = 1)
+    {
+        Program.Load(scene);
+        Run(frames);
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    static void Run(int frames, bool button = false)
+    {
+        Input.mouseButton = button;
+        for (int i = 0; i < frames; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    [Fact]
+    public void MenuOpensTheLinkAndStartsTheGame()
+    {
+        var menu = Load<goToLink>(0, 0);
+        var output = new System.IO.StringWriter();
+        Console.SetOut(output);
+        menu.Link("https://example.org/");
+        Assert.Equal("https://example.org/", output.ToString().Trim());
+        menu.StartGame();
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<lockScript>());
+    }
+}
