@@ -32,5 +32,6 @@ public class keySpitter : MonoBehaviour
         // Picked only after all keys are spawned, one per frame; needs at least num objects tagged
         // Key.
         lockScript.theKey = GameObject.FindGameObjectsWithTag("Key")[Random.Range(0, num)];
+        Place();
     }
 }

@@ -36,4 +36,24 @@ public class JobTests
         menu.StartGame();
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<lockScript>());
     }
+
+    [Fact]
+    public void KeyGetsOneShapeAndTeethOfOneTypeAndFallsAway()
+    {
+        var key = Load<keyGenerator>(2).gameObject;
+        Assert.Matches(@"^Part[2-4](Part([01])(Part\2){0,4})?$", string.Concat(key.GetComponentsInChildren<Transform>().Skip(1).Select(t => t.gameObject.name)));
+        key.transform.position = new Vector3(0, -21, 0);
+        Run(1);
+        Assert.False(key);
+    }
+
+    [Fact]
+    public void SpitterPreviewsACopyOfTheRightKey()
+    {
+        var preview = Load<keyPreview>(6);
+        var copy = Keys.Last();
+        Assert.Equal(preview.holder.position, copy.transform.position);
+        Assert.All(copy.GetComponentsInChildren<Renderer>(), r => Assert.Same(preview.mats, r.materials));
+        Assert.Null(copy.GetComponent<keyGenerator>());
+    }
 }
