@@ -56,4 +56,30 @@ public class JobTests
         Assert.All(copy.GetComponentsInChildren<Renderer>(), r => Assert.Same(preview.mats, r.materials));
         Assert.Null(copy.GetComponent<keyGenerator>());
     }
+
+    [Fact]
+    public void LockRejectsAWrongKeyAndOpensForTheRightOne()
+    {
+        var theLock = Load<lockScript>(6);
+        var wrong = Keys.First(k => k != lockScript.theKey).GetComponent<Rigidbody>();
+        var (tries, door) = (lockScript.totalTries, theLock.door.position.Y);
+        wrong.transform.position = theLock.transform.position;
+        Run(120);
+        Assert.False(wrong.isKinematic);
+        lockScript.theKey.transform.position = theLock.transform.position;
+        Run(130);
+        var time = lockScript.totalTime;
+        Run(340);
+        Assert.True(theLock.doorsound.isPlaying);
+        Assert.Equal((door + 2.7f, time, tries + 2), (theLock.door.position.Y, lockScript.totalTime, lockScript.totalTries));
+    }
+
+    [Fact]
+    public void HudShowsTimeAndTries()
+    {
+        var hud = Load<displayText>(0);
+        (lockScript.totalTime, lockScript.totalTries) = (125.7f, 3);
+        Run(1);
+        Assert.Equal("Total time: 2:05 Total tries: 3", hud.timeDisplay.text + " " + hud.triesDisplay.text);
+    }
 }
