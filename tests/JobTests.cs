@@ -58,6 +58,23 @@ public class JobTests
     }
 
     [Fact]
+    public void PickUpCarriesAKeyAhead()
+    {
+        var grabber = Load<pickUp>(6);
+        var key = Keys[0].transform;
+        key.position = grabber.transform.position + new Vector3(0, 0, 3);
+        Run(30, true);
+        Assert.True(Vector3.Distance(key.position, grabber.follow.position) < 0.1f);
+    }
+
+    [Fact]
+    public void FollowFaceChasesItsTarget()
+    {
+        var chaser = Load<followFace>(30);
+        Assert.True(Vector3.Distance(chaser.transform.position, chaser.follow.position) < 0.1f);
+    }
+
+    [Fact]
     public void LockRejectsAWrongKeyAndOpensForTheRightOne()
     {
         var theLock = Load<lockScript>(6);
@@ -81,5 +98,14 @@ public class JobTests
         (lockScript.totalTime, lockScript.totalTries) = (125.7f, 3);
         Run(1);
         Assert.Equal("Total time: 2:05 Total tries: 3", hud.timeDisplay.text + " " + hud.triesDisplay.text);
+    }
+
+    [Fact]
+    public void ClickMovesTheAgentToWhereTheRayHits()
+    {
+        var agent = Load<NavMeshAgent>(0);
+        Input.mousePosition = new Vector3(400, 0, 0);
+        Run(1, true);
+        Assert.Equal(-5 + 1.5f * MathF.Sqrt(3), agent.destination.Z, 3);
     }
 }
