@@ -17,7 +17,7 @@ public class keyGenerator : MonoBehaviour
         keyShape = keyParts[Random.Range(2, 5)];
 
 
-        GameObject tempKeyBase = Instantiate(keyShape, transform.position, transform.rotation, transform);
+        Instantiate(keyShape, transform.position, transform.rotation, transform);
 
         // Slots i = 2..6 give x offsets -1.5 to 2.5; each part appears with roughly 60% chance.
         for(int i = 2; i < 7; i++)
