@@ -5,7 +5,7 @@ using UnityEngine.AI;
 using Xunit;
 using Vector3 = System.Numerics.Vector3;
 
-public class JobTests
+public class GameTests
 {
     static GameObject[] Keys => GameObject.FindGameObjectsWithTag("Key");
 
